@@ -128,14 +128,15 @@ public class TutorialManager : MonoBehaviour {
 
 	public void offMoveW_1(){
 		NextWord.SetActive(true);
-		// tapOK is set in onMoveW_2_begin, so the 15 s automatic continue is scheduled only once
-		// and does not run a second time if the player already pressed.
+		// tapOK is set in onMoveW_2_begin, so the 15 s automatic continue is scheduled only once,
+		// and onMoveW_2_begin cancels it when the player presses first.
 		if (!tapOK) {
 			Invoke ("onMoveW_2_begin", 15);
 		}
 	}
 
 	public void onMoveW_2_begin(){
+		CancelInvoke ();
 		NextWord.SetActive(false);
 		Invoke ("onMoveW_2", 1.5f);
 		tapOK = true;

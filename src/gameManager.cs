@@ -299,9 +299,8 @@ public class gameManager : MonoBehaviour {
 		}
 		MoreGamess.SetActive(true);
 		PlayerPrefs.SetInt ("levels", currentLevel + 1); 
-		// AchLev is read before it is incremented, so ReachAchLevComp gets the count of levels
-		// finished before this one. A milestone such as 10 therefore fires on the eleventh
-		// completion.
+		// AchLev is read before it is incremented, so ReachAchLevComp gets it plus one, the count
+		// of levels finished with this one. A milestone such as 10 fires on the tenth completion.
 		int _AchLevelComp = PlayerPrefs.GetInt ("AchLev");
 		PlayerPrefs.SetInt ("AchLev", _AchLevelComp + 1);
 		// This stops scoreTick, startTimer and any pending onStartLevelComplete, so the score is
@@ -319,7 +318,7 @@ public class gameManager : MonoBehaviour {
 		
 		onPlayComplete (); 
 		
-		ReachAchLevComp (_AchLevelComp);
+		ReachAchLevComp (_AchLevelComp + 1);
 
 		if (PlayerPrefs.GetInt("fbshare") == 1) {
 			GameObject.Find("level_complete").transform.Find("CoinForShare").gameObject.SetActive(false);
@@ -955,11 +954,13 @@ public class gameManager : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.RightArrow)) { 
 			Debug.Log ("right"); 
 			currentLevel++; 
+			PlayerPrefs.SetInt ("levels", currentLevel);
 			Application.LoadLevel (Application.loadedLevel); 
 		} 
 		if (Input.GetKeyDown (KeyCode.LeftArrow)) { 
 			Debug.Log ("left"); 
 			currentLevel--; 
+			PlayerPrefs.SetInt ("levels", currentLevel);
 			Application.LoadLevel (Application.loadedLevel); 
 		}
 		if (Input.GetKeyDown (KeyCode.LeftShift)) {
