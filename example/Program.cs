@@ -99,6 +99,7 @@ public static class Program {
 	}
 
 	static void Build (int scene) {
+		placed = 0;
 		if (scene == 0) {
 			Add<TutorialManager> ();
 			Child (null, "LettersSet_1", "L_1_1", "L_5_1", "L_7_1");

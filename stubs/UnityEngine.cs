@@ -249,11 +249,8 @@ namespace UnityEngine {
 		public static void Frame () {
 			Time.deltaTime = 0.05f * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<Behaviour> live = GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Behaviour> ().Where (b => b.enabled).ToList ();
-			foreach (MonoBehaviour b in live.OfType<MonoBehaviour> ().Where (b => !b.started).ToList ()) {
-				b.started = true;
-				Call (b, "Start");
-			}
+			StartAll ();
+			List<Behaviour> live = Live ();
 			foreach (var i in MonoBehaviour.invokes.Where (i => i.time <= Time.time).OrderBy (i => i.time).ToList ()) {
 				if (MonoBehaviour.invokes.Remove (i))
 					Call (i.target, i.method);
@@ -266,6 +263,23 @@ namespace UnityEngine {
 				loadedLevel = pending;
 				pending = -1;
 				build (loadedLevel);
+				// The new scene starts before anything can tap it.
+				StartAll ();
+			}
+		}
+
+		static List<Behaviour> Live () {
+			return GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Behaviour> ().Where (b => b.enabled).ToList ();
+		}
+
+		/// <summary>Starts waiting behaviours, and those that their Start makes, until none wait.</summary>
+		static void StartAll () {
+			List<MonoBehaviour> waiting;
+			while ((waiting = Live ().OfType<MonoBehaviour> ().Where (b => !b.started).ToList ()).Count > 0) {
+				foreach (MonoBehaviour b in waiting) {
+					b.started = true;
+					Call (b, "Start");
+				}
 			}
 		}
 

@@ -11,6 +11,7 @@ public class GameTests {
 	public GameTests () {
 		PlayerPrefs.keys.Clear ();
 		Time.timeScale = 1;
+		UnityEngine.Advertisements.Advertisement.ready = true;
 	}
 
 	static GameObject Find (string path) { return Program.Find (path); }
@@ -169,6 +170,27 @@ public class GameTests {
 		Program.Run ("send gameManager onThird");
 		Assert.Equal (10, PlayerPrefs.GetInt ("money"));
 		Assert.Equal (new[] { "0", "0", "0" }, gm.selected_id.ToArray ());
+	}
+
+	[Fact]
+	public void LeftShift_shows_the_unsolved_letters_while_it_is_held () {
+		gameManager gm = Level ("1");
+		Input.down.Add (KeyCode.LeftShift);
+		Application.Frame ();
+		Input.down.Clear ();
+		Assert.All (gm.boxArray.Cast<BoxAI> (), b => Assert.True (b.lb.gameObject.activeSelf));
+		Program.Run ("key LeftShift");
+		Assert.All (gm.boxArray.Cast<BoxAI> (), b => Assert.False (b.lb.gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void The_hint_panel_offers_the_video_only_when_an_ad_is_ready () {
+		gameManager gm = Level ("1");
+		Program.Run ("send gameManager onHelp");
+		Assert.True (gm.help.activeSelf && gm.playVideoBtn.activeSelf && !gm.Video_text.activeSelf);
+		UnityEngine.Advertisements.Advertisement.ready = false;
+		Program.Run ("send gameManager onHelp");
+		Assert.True (gm.Video_text.activeSelf && !gm.playVideoBtn.activeSelf);
 	}
 
 	[Fact]
