@@ -140,7 +140,6 @@ public class GameTests {
 		Assert.Contains ("Ach10Lev", ServiceAI.instanse.reached);
 
 		Program.Run ("send gameManager onNext");
-		Program.Run ("wait 0.1");
 		Assert.Equal (2, gameManager.currentLevel);
 		Assert.Equal (14, gameManager.instanse.boxArray.Count);
 	}
@@ -211,7 +210,6 @@ public class GameTests {
 	[Fact]
 	public void The_menu_sets_the_first_stage_and_plays_the_tutorial_until_it_is_saved () {
 		Program.Start ("menu");
-		Program.Run ("wait 0.1");
 		Assert.Equal (1, PlayerPrefs.GetInt ("levels"));
 		string[] random = PlayerPrefs.GetString ("random").Split (',');
 		Assert.Equal (95, random.Length);
@@ -297,7 +295,6 @@ public class GameTests {
 		Program.Run ("send gameManager CancelReset");
 		Assert.True (Find ("GameComplete").activeSelf && !Find ("AcceptReset").activeSelf);
 		Program.Run ("send gameManager ResetForGameComplete");
-		Program.Run ("wait 0.1");
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.Equal (1, PlayerPrefs.GetInt ("levels"));
 	}
@@ -306,7 +303,6 @@ public class GameTests {
 	public void The_arrow_keys_step_the_stage_across_the_reload () {
 		Level ("1,2");
 		Program.Run ("key RightArrow");
-		Program.Run ("wait 0.1");
 		Assert.Equal (2, gameManager.currentLevel);
 		Assert.Equal (26, gameManager.instanse.boxArray.Count);
 	}
