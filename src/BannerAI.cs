@@ -1,6 +1,4 @@
 using UnityEngine;
-using System.Xml.Serialization;
-using System;
 
 public class BannerAI : MonoBehaviour {
 	public UITexture Banner;
