@@ -98,7 +98,7 @@ public class gameManager : MonoBehaviour {
 		
 						// instanse must be set before setGrid and setHelp run, since the box and
 						// tile objects they create may look it up.
-						instanse = (gameManager)this.gameObject.GetComponent ("gameManager"); 
+						instanse = this; 
 						loadXML ();
 						setGrid (); 
 						setHelp (); 
@@ -326,12 +326,10 @@ public class gameManager : MonoBehaviour {
  
 		// Banners are shown every 20 levels and the rate prompt every 25 levels, both based on the
 		// level just finished.
-		float _mod = currentLevel % 20; 
-		if (_mod == 0) 
+		if (currentLevel % 20 == 0) 
 			BannerAI.instanse.bannerInGame (); 
  
-		float _mod2 = currentLevel % 25; 
-		if (_mod2 == 0) { 
+		if (currentLevel % 25 == 0) { 
 			ServiceAI.rateMe (); 
 		} 
  
@@ -635,7 +633,7 @@ public class gameManager : MonoBehaviour {
 				// This builds a 4 by 4 block of 16 tiles, 37 units apart. displayHelp shows up to
 				// _text.Count+1 of them, so the tile count caps the letters plus the "?" tile at
 				// 16.
-				Vector3 pos = new Vector3 (-160.389f + (float)i * 37f, 165.291f - j * 37f, -19.86f); 
+				Vector3 pos = new Vector3 (-160.389f + i * 37f, 165.291f - j * 37f, -19.86f); 
 				g.transform.localPosition = pos; 
 				g.transform.localScale = new Vector3 (1, 1, 1); 
 				HelpAI help = (HelpAI)g.GetComponent ("HelpAI"); 
@@ -721,16 +719,9 @@ public class gameManager : MonoBehaviour {
 	} 
  
 		public void displayHelp(){ 
-		bool _b = false; 
- 
-		if (selected_word.Length<=7) { 
-			_b = false; 
-		} else { 
-			_b = true; 
-		} 
 		ArrayList _text = new ArrayList();		 
 		for (int ss=1; ss<=selected_word.Length; ss++) { 
-			_text.Add(selected_word[ss-1].ToString() as string); 
+			_text.Add(selected_word[ss-1].ToString()); 
 			// selected_id gains one "0" per letter on every call. It is never cleared here, so
 			// repeated calls keep growing it.
 			selected_id.Add ("0"); 
