@@ -645,13 +645,13 @@ public class gameManager : MonoBehaviour {
 	void loadXML(){ 
 		string _random = PlayerPrefs.GetString ("random"); 
 		Debug.Log ("random ="+_random);
-		ArrayList _lu = Split(_random,",");	
+		ArrayList _levelOrder = Split(_random,",");	
  
 		// "random" holds a comma-separated list of level numbers. The entry at currentLevel-1
 		// picks which XML level this stage shows, so the stored list must have at least
 		// currentLevel entries. Each entry must parse as an int of 1 or more, since it is used as
 		// a one-based child index below.
-		hide_level = int.Parse(_lu[currentLevel-1].ToString()); 
+		hide_level = int.Parse(_levelOrder[currentLevel-1].ToString()); 
  
 		TextAsset xml = (TextAsset)Resources.Load ("levels"); 
 		xmlSave.LoadXml (xml.text); 
@@ -734,14 +734,14 @@ public class gameManager : MonoBehaviour {
 		// longer than 15 letters gets no padding, because the loop count goes negative. It would
 		// also overrun the 16 tiles in helpArray.
 		if (_text.Count <= 7) { 
-			int _lo = 11 - _text.Count; 
-			for (int lo =0; lo < _lo; lo++) { 
+			int _extra = 11 - _text.Count; 
+			for (int n =0; n < _extra; n++) { 
 				Debug.Log("add");
 				_text.Add (addRandomWord()); 
 			} 
 		} else { 
-			int _lo = 15 - _text.Count; 
-			for (int lo=0; lo < _lo; lo++) { 
+			int _extra = 15 - _text.Count; 
+			for (int n=0; n < _extra; n++) { 
 				Debug.Log("add");
 				_text.Add (addRandomWord()); 
 			} 
@@ -761,12 +761,12 @@ public class gameManager : MonoBehaviour {
 		} 
  
 		 
-		bool _upO = randomBool (); 
+		bool _tiltLeft = randomBool (); 
 			// The loop runs one step past the letters so that the last tile becomes the "?" tile.
-			// _upO flips on each tile, so neighbouring tiles tilt 4 to 7 degrees in opposite
+			// _tiltLeft flips on each tile, so neighbouring tiles tilt 4 to 7 degrees in opposite
 			// directions. Random.Range with int arguments excludes 8.
 			for (int i=1; i<=_text.Count+1; i++) { 
-				_upO=!_upO;
+				_tiltLeft=!_tiltLeft;
 				HelpAI help = (HelpAI)helpArray [i - 1]; 
 				help.gameObject.transform.eulerAngles = new Vector3(0,0,0);
 				help.canTab = true;
@@ -780,7 +780,7 @@ public class gameManager : MonoBehaviour {
 					help.setInfo (_text[i-1].ToString()); 
 				
 					float _rz = 0f;
-					if (_upO) {
+					if (_tiltLeft) {
 						_rz = Random.Range (4, 8);
 					} else {
 						_rz = Random.Range (4, 8);
@@ -796,11 +796,11 @@ public class gameManager : MonoBehaviour {
 			}
 			} 
  
-	public bool getChans(float sh){ 
-		// This returns true with about sh percent chance. ri lies in [0.1, 100], so sh 20 succeeds
-		// about 20 percent of the time, and sh 0 never succeeds.
-		float ri = Random.Range (0.1f, 100f); 
-		if (sh > ri) { 
+	public bool getChans(float percent){ 
+		// This returns true with a chance of about percent in 100. _roll lies in [0.1, 100], so
+		// percent 20 succeeds about 20 percent of the time, and percent 0 never succeeds.
+		float _roll = Random.Range (0.1f, 100f); 
+		if (percent > _roll) { 
 			return true; 
 		} 
 		return false; 
