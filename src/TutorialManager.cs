@@ -51,8 +51,8 @@ public class TutorialManager : MonoBehaviour {
 		/// </summary>
 		void onTap(){
 			countTap++;
-			iTween.ScaleTo (Tap.gameObject, iTween.Hash ("x", 0.5f, "y", 0.5f,  "time", 0.15f));
-			iTween.ScaleTo (Tap.gameObject, iTween.Hash ("x", 1f, "y", 1f,  "delay", 0.15f, "time", 0.15f));	
+			iTween.ScaleTo (Tap, iTween.Hash ("x", 0.5f, "y", 0.5f,  "time", 0.15f));
+			iTween.ScaleTo (Tap, iTween.Hash ("x", 1f, "y", 1f,  "delay", 0.15f, "time", 0.15f));	
 
 			// Taps 1 to 4 come from word one and the move to word two, so only taps 5 to 8 chain
 			// further; more taps do nothing.
@@ -87,12 +87,12 @@ public class TutorialManager : MonoBehaviour {
 		public void tap_2(){
 			// Pointer tween completion calls onTap on this object, which counts the tap; offLC
 			// hides the slot marker once the 0.25 s move ends.
-			iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_1_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_1_1").gameObject.transform.position.y, "time", 0.25f, "easetype", iTween.EaseType.linear, "onComplete", "onTap", "oncompletetarget", this.gameObject));
+			iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_1_1").position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_1_1").position.y, "time", 0.25f, "easetype", iTween.EaseType.linear, "onComplete", "onTap", "oncompletetarget", this.gameObject));
 			Invoke ("offLC", 0.25f);
 		}
 
 		public void tap_3(){
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_7_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_7_1").gameObject.transform.position.y, "time", 0.25f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_7_1").position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_7_1").position.y, "time", 0.25f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
 						Invoke ("offLO", 0.25f);
 		}
 
@@ -100,7 +100,7 @@ public class TutorialManager : MonoBehaviour {
 	public void onStartTutorial (){
 		StartTutorial.SetActive(false);
 		tap_active ();
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_5_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_5_1").gameObject.transform.position.y, "time", 0.5f, "easetype", "linear"));
+		iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("LettersSet_1").transform.Find ("L_5_1").position.x, "y", GameObject.Find ("LettersSet_1").transform.Find ("L_5_1").position.y, "time", 0.5f, "easetype", "linear"));
 		// The tap fires 0.75 s in, after the 0.5 s pointer move, and the letters start at 1 s.
 		Invoke ("onTap", 0.75f);
 		Invoke ("onMoveW_1", 1);
@@ -109,17 +109,17 @@ public class TutorialManager : MonoBehaviour {
 	public void onMoveW_1(){
 		// Only the first two letter tweens call back, moving the pointer to the next letter; the
 		// third letter ends the word with no tap.
-		iTween.MoveTo (L1.gameObject, iTween.Hash ("x", L_C.transform.position.x, "y", L_C.transform.position.y, "time", 0.5f, "easetype", "linear", "onComplete", "tap_2", "oncompletetarget", this.gameObject));
-		iTween.RotateBy (L1.gameObject, iTween.Hash ("z", 1, "time", 0.5f, "easetype", "linear"));
+		iTween.MoveTo (L1, iTween.Hash ("x", L_C.transform.position.x, "y", L_C.transform.position.y, "time", 0.5f, "easetype", "linear", "onComplete", "tap_2", "oncompletetarget", this.gameObject));
+		iTween.RotateBy (L1, iTween.Hash ("z", 1, "time", 0.5f, "easetype", "linear"));
 
 
 		// Delays of 1 and 2 s space the three letters so each 0.5 s move finishes before the next
 		// starts; the slot is hidden at 3 s.
-		iTween.MoveTo (L2.gameObject, iTween.Hash ("x", L_O.transform.position.x, "y", L_O.transform.position.y, "delay", 1, "time", 0.5f, "easetype", "linear", "onComplete","tap_3","oncompletetarget", this.gameObject));
-		iTween.RotateBy (L2.gameObject, iTween.Hash ("z", 1, "delay", 1, "time", 0.5f, "easetype", "linear"));
+		iTween.MoveTo (L2, iTween.Hash ("x", L_O.transform.position.x, "y", L_O.transform.position.y, "delay", 1, "time", 0.5f, "easetype", "linear", "onComplete","tap_3","oncompletetarget", this.gameObject));
+		iTween.RotateBy (L2, iTween.Hash ("z", 1, "delay", 1, "time", 0.5f, "easetype", "linear"));
 
-		iTween.MoveTo (L3.gameObject, iTween.Hash ("x", L_T.transform.position.x, "y", L_T.transform.position.y, "delay", 2, "time", 0.5f, "easetype", "linear"));
-		iTween.RotateBy (L3.gameObject, iTween.Hash ("z", 1, "delay", 2, "time", 0.5f, "easetype", "linear"));
+		iTween.MoveTo (L3, iTween.Hash ("x", L_T.transform.position.x, "y", L_T.transform.position.y, "delay", 2, "time", 0.5f, "easetype", "linear"));
+		iTween.RotateBy (L3, iTween.Hash ("z", 1, "delay", 2, "time", 0.5f, "easetype", "linear"));
 
 
 		Invoke ("offLT", 3);
@@ -143,8 +143,8 @@ public class TutorialManager : MonoBehaviour {
 	}
 	
 	public void onMoveW_2(){
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("WordSet_1").transform.Find ("L_5").gameObject.transform.position.x, "y", GameObject.Find ("WordSet_1").transform.Find ("L_5").gameObject.transform.position.y, "time", 0.75f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
-		iTween.RotateTo(Tap.gameObject, iTween.Hash("z", -45f, "time", 0.25f, "easetype", "linear"));
+		iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("WordSet_1").transform.Find ("L_5").position.x, "y", GameObject.Find ("WordSet_1").transform.Find ("L_5").position.y, "time", 0.75f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.RotateTo(Tap, iTween.Hash("z", -45f, "time", 0.25f, "easetype", "linear"));
 
 		// 0.95 s lets the 0.75 s pointer move and its tap pulse start before the scene swaps to
 		// the second word.
@@ -160,33 +160,33 @@ public class TutorialManager : MonoBehaviour {
 		WS_2.SetActive (true);
 
 		// This tap is count 5, which chains into tap6 and the rest of word two.
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("LettersSet_2").transform.Find ("L_4_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_4_1").gameObject.transform.position.y, "time", 1f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("LettersSet_2").transform.Find ("L_4_1").position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_4_1").position.y, "time", 1f, "easetype", "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
 	}
 
 	void tap6(){
 
-		iTween.MoveTo (L4.gameObject, iTween.Hash ("x", L_B.transform.position.x, "y", L_B.transform.position.y, "time", 0.75f, "easetype", "linear"));
-		iTween.RotateBy (L4.gameObject, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
+		iTween.MoveTo (L4, iTween.Hash ("x", L_B.transform.position.x, "y", L_B.transform.position.y, "time", 0.75f, "easetype", "linear"));
+		iTween.RotateBy (L4, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
 		// The 1 s delay waits for the 0.75 s letter move before the pointer goes to the next
 		// letter, whose tap gives the next count.
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x", GameObject.Find ("LettersSet_2").transform.Find ("L_3_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_3_1").gameObject.transform.position.y,"delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (Tap, iTween.Hash ("x", GameObject.Find ("LettersSet_2").transform.Find ("L_3_1").position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_3_1").position.y,"delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
 	}
 
 	void tap7(){
-		iTween.MoveTo (L5.gameObject, iTween.Hash ("x", L_O2.transform.position.x, "y", L_O2.transform.position.y, "time", 0.75f, "easetype", "linear"));
-		iTween.RotateBy (L5.gameObject, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x",GameObject.Find ("LettersSet_2").transform.Find ("L_5_1").gameObject.transform.position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_5_1").gameObject.transform.position.y, "delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (L5, iTween.Hash ("x", L_O2.transform.position.x, "y", L_O2.transform.position.y, "time", 0.75f, "easetype", "linear"));
+		iTween.RotateBy (L5, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
+		iTween.MoveTo (Tap, iTween.Hash ("x",GameObject.Find ("LettersSet_2").transform.Find ("L_5_1").position.x, "y", GameObject.Find ("LettersSet_2").transform.Find ("L_5_1").position.y, "delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
 	}
 
 	void tap8(){
-		iTween.MoveTo (L6.gameObject, iTween.Hash ("x", L_L.transform.position.x, "y", L_L.transform.position.y, "time", 0.75f, "easetype", "linear"));
-		iTween.RotateBy (L6.gameObject, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
-		iTween.MoveTo (Tap.gameObject, iTween.Hash ("x",GameObject.Find ("LettersSet_2").transform.Find ("L_8_1").gameObject.transform.position.x , "y", GameObject.Find ("LettersSet_2").transform.Find ("L_8_1").gameObject.transform.position.y, "delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (L6, iTween.Hash ("x", L_L.transform.position.x, "y", L_L.transform.position.y, "time", 0.75f, "easetype", "linear"));
+		iTween.RotateBy (L6, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
+		iTween.MoveTo (Tap, iTween.Hash ("x",GameObject.Find ("LettersSet_2").transform.Find ("L_8_1").position.x , "y", GameObject.Find ("LettersSet_2").transform.Find ("L_8_1").position.y, "delay", 1f, "time", 0.25f, "easetype",  "linear", "onComplete", "onTap", "oncompletetarget", this.gameObject));
 	}
 
 	void tap9(){
-		iTween.MoveTo (L7.gameObject, iTween.Hash ("x", L_tt.transform.position.x, "y", L_tt.transform.position.y, "time", 0.75f, "easetype", "linear"));
-		iTween.RotateBy (L7.gameObject, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
+		iTween.MoveTo (L7, iTween.Hash ("x", L_tt.transform.position.x, "y", L_tt.transform.position.y, "time", 0.75f, "easetype", "linear"));
+		iTween.RotateBy (L7, iTween.Hash ("z", 1, "time", 0.75f, "easetype", "linear"));
 		// Last letter takes 0.75 s; the end panel appears at 1.5 s, after it has landed.
 		Invoke ("animComplete", 1.5f);
 
