@@ -32,7 +32,7 @@ public class TuxtureAI : MonoBehaviour {
 			// tap anywhere zooms back out.
 			TweenPosition.Begin (texture.gameObject, 0.25f, new Vector3(95f,143.3f,0f));
 			TweenScale.Begin (texture.gameObject, 0.25f, new Vector3(1.9f, 1.9f, 1.9f));
-			texture.gameObject.transform.localEulerAngles = new Vector3 (0, 0, 0);
+			texture.transform.localEulerAngles = new Vector3 (0, 0, 0);
 			collider.size = new Vector3 (2000, 2000, 0);
 
 			water_label.gameObject.SetActive (true);
@@ -50,7 +50,7 @@ public class TuxtureAI : MonoBehaviour {
 			water_label2.gameObject.SetActive (false);
 
 			// Back to normal size and 170-unit collider, with the picture tilted 2 degrees again.
-			texture.gameObject.transform.localEulerAngles = new Vector3 (0, 0, 2);
+			texture.transform.localEulerAngles = new Vector3 (0, 0, 2);
 		}
 
 

@@ -185,7 +185,7 @@ public class gameManager : MonoBehaviour {
 		PlayerPrefs.Save();
 		updateMoney();  
 		GameObject _particle = (GameObject)Instantiate(momneyParticle);
-		Vector3 _p = Money_Number.gameObject.transform.position;
+		Vector3 _p = Money_Number.transform.position;
 		_p.z-=0.08f;
 		_particle.transform.position = _p;
 	} 
@@ -378,7 +378,7 @@ public class gameManager : MonoBehaviour {
 				help.isInGame = true; 
 				help.id_in_board = 0; 
 				
-				help.gameObject.transform.localScale = new Vector3 (1, 1, 1); 
+				help.transform.localScale = new Vector3 (1, 1, 1); 
 				help.setToPosition (); 
 				help.gameObject.SetActive (false); 
 				
@@ -755,7 +755,7 @@ public class gameManager : MonoBehaviour {
 			help.id_in_board = 0;
 			help.canTab = true;
 			help.back.spriteName = "box_help";
-			help.gameObject.transform.localScale = new Vector3 (1, 1, 1); 
+			help.transform.localScale = new Vector3 (1, 1, 1); 
 			help.setToPosition (); 
 			help.gameObject.SetActive (false); 
 		} 
@@ -768,7 +768,7 @@ public class gameManager : MonoBehaviour {
 			for (int i=1; i<=_text.Count+1; i++) { 
 				_tiltLeft=!_tiltLeft;
 				HelpAI help = (HelpAI)helpArray [i - 1]; 
-				help.gameObject.transform.eulerAngles = new Vector3(0,0,0);
+				help.transform.eulerAngles = new Vector3(0,0,0);
 				help.canTab = true;
 				help.isInGame = true; 
 				help.gameObject.SetActive (true); 
@@ -787,7 +787,7 @@ public class gameManager : MonoBehaviour {
 						_rz*=-1;
 					}
 					help.rand_a = _rz;
-					help.gameObject.transform.localEulerAngles = new Vector3(0,0,_rz);
+					help.transform.localEulerAngles = new Vector3(0,0,_rz);
 			} 
 		}
 			foreach (BoxAI _box in currentBoxArray) {
